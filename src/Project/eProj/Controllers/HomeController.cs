@@ -1,0 +1,109 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using eProj.Models;
+using System.Threading;
+
+namespace MyProj.Controllers
+{
+    public class HomeController : Controller
+    {
+        IUserRepository obj;
+        public Database1Entities5 db = new Database1Entities5();
+        public HomeController(IUserRepository u)
+        {
+            obj = u;
+        }
+
+        // GET: Home
+        public ActionResult Index()
+        {
+            return View();
+        }
+        public ActionResult bags()
+        {
+            return View();
+        }
+        public ActionResult shoes()
+        {
+            return View();
+        }
+        public ActionResult Jewellery()
+        {
+            return View();
+        }
+        public ActionResult Watch()
+        {
+            return View();
+        }
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public ActionResult validateLogin(login u)
+        {
+            if (ModelState.IsValid)
+            {
+                int  check = obj.authenticate(u.user, u.password_);
+                if(check == 1)
+                {
+                    return RedirectToAction("Index", "Admin");
+                }
+                if (check == 2)
+                {
+
+                    Session["name"] = u.user;
+                    return RedirectToAction("Index", "Customer");
+                }
+                if (check == 0)
+                {
+                    TempData["User"] = "User Not found";
+                    return RedirectToAction("signup", "Home");
+                }
+            }
+            return RedirectToAction("Login", "Home");
+        }
+
+        public ActionResult Login()
+        {
+            return View();
+        }
+        public ViewResult signup()
+        {
+            return View();
+        }
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public ActionResult VSignup(login u)
+        {
+            if (ModelState.IsValid)
+            {
+
+              
+                obj.save(u);
+                return RedirectToAction("Login","Home");
+            }
+            
+            
+            return RedirectToAction("Signup","Home");
+        }
+        
+        public ActionResult logout()
+        {
+            return RedirectToAction("Index", "Home");
+        }
+        public JsonResult CheckUserName(string UserName)
+        {
+            Thread.Sleep(500);
+            string s = UserName;
+            int check = obj.check(s);
+
+            if (check == 1)
+            {
+                return Json(true, JsonRequestBehavior.AllowGet);
+            }
+            else
+            {
+                return Json(false, JsonRequestBehavior.AllowGet);
+            }
+        }
+    }
+}

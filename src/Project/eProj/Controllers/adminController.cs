@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.UI;
+using eProj.Models;
+using Ninject;
+
+namespace MyProj.Controllers
+{
+    public class adminController : Controller
+    {
+        IBagsRepository obj;
+        IShoesRepository obj1;
+        IJewelRepository obj2;
+        IWatchRepository obj3;
+        public adminController(IBagsRepository b,IShoesRepository s,IJewelRepository j,IWatchRepository w)
+        {
+            obj = b;
+            obj1 = s;
+            obj2 = j;
+            obj3 = w;
+        }
+
+
+        // GET: admin
+        public ActionResult Index()
+        {
+            return View();
+        }
+        //Main Menu
+        public ActionResult DeleteItems()
+        {
+            return View();
+        }
+        public ActionResult AddItems()
+        {
+            return View();
+        }
+        //Bags
+        public ActionResult AddBags()
+        {
+            return View();
+        }
+        [HttpPost]
+        public ActionResult addBagsValidate()
+        {
+           
+            bag b = new bag();
+            string Item = Request["Item_Num"];
+            string descriptiom = Request["description"];
+            string price = Request["price"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            b.image = "/Images/" + fileName;
+            b.Item_Num = Item;
+            b.description = descriptiom;
+            b.price = price;
+            obj.Add(b);
+            return RedirectToAction("Index","admin");
+        }
+        public ActionResult DeleteBags()
+        {
+ 
+            List<bag> result = obj.showList();
+            return View(result);
+        }
+        public JsonResult searchBags(string from,string to)
+        {
+            
+            List<bag> result = obj.showListPartial(from,to);
+            return Json(result, JsonRequestBehavior.AllowGet);
+        }
+        public ActionResult deleteBag(int id)
+        {
+            obj.delete(id);
+            return RedirectToAction("DeleteBags","Admin");
+        }
+        public ActionResult updateBag(int id)
+        {
+            bag b = obj.findId(id);
+            return View(b);
+        }
+        [HttpPost]
+        public ActionResult updateConfirmBag(int id)
+        {
+            bag b = new bag();
+            string Item = Request["t1"];
+            string descriptiom = Request["t3"];
+            string price = Request["t4"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            b.image = "/Images/" + fileName;
+            b.Item_Num = Item;
+            b.description = descriptiom;
+            b.price = price;
+            obj.update(b, id);
+            return RedirectToAction("DeleteBags", "Admin");
+        }
+        //Shoes
+        public ActionResult AddShoes()
+        {
+        return View();
+        }
+
+        [HttpPost]
+        public ActionResult addShoesValidate()
+        {
+
+
+            shoe b = new shoe();
+            b.Item_Num = Request["Item_Num"];
+            b.description = Request["description"];
+            b.price = Request["price"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            b.image = "/Images/" + fileName;
+
+            obj1.Add(b);
+            return RedirectToAction("Index", "admin");
+        }
+        public ActionResult DeleteShoes()
+        {
+
+            List<shoe> result = obj1.showList();
+            return View(result);
+        }
+        public ActionResult deleteShoe(int id)
+        {
+            obj1.delete(id);
+           return RedirectToAction("DeleteShoes", "Admin");
+        }
+        public ActionResult updateShoe(int id)
+        {
+            shoe s = obj1.findId(id);
+            return View(s);
+        }
+        [HttpPost]
+        public ActionResult updateConfirmShoe(int id)
+        {
+            shoe s = new shoe();
+            string Item = Request["t1"];
+            string descriptiom = Request["t3"];
+            string price = Request["t4"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            s.image = "/Images/" + fileName;
+            s.Item_Num = Item;
+            s.description = descriptiom;
+            s.price = price;
+            obj1.update(s, id);
+            return RedirectToAction("DeleteShoes", "Admin");
+        }
+
+        //Jewellery
+        public ActionResult AddJewellery()
+        {
+            return View();
+        }
+        [HttpPost]
+        public ActionResult addJewelleryValidate()
+        {
+            jewel j = new jewel();
+            j.Item_Num = Request["Item_Num"];
+            j.descriptiom = Request["description"];
+            j.price = Request["price"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            j.image = "/Images/" + fileName;
+
+            obj2.Add(j);
+            return RedirectToAction("Index", "admin");
+        }
+        public ActionResult DeleteJewel()
+        {
+
+            List<jewel> result = obj2.showList();
+            return View(result);
+        }
+        public ActionResult deleteJewels(int id)
+        {
+            obj2.delete(id);
+            return RedirectToAction("DeleteJewel","Admin");
+        }
+        public ActionResult updateJewel(int id)
+        {
+            jewel j = obj2.findId(id);
+            return View(j);
+        }
+        [HttpPost]
+        public ActionResult updateConfirmJewel(int id)
+        {
+            
+            jewel j = new jewel();
+            string Item = Request["t1"];
+            string descriptiom = Request["t3"];
+            string price = Request["t4"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            j.image = "/Images/" + fileName;
+            j.Item_Num = Item;
+            j.descriptiom = descriptiom;
+            j.price = price;
+            obj2.update(j, id);
+            return RedirectToAction("DeleteJewel", "Admin");
+        }
+
+        //Watches
+        public ActionResult AddWatches()
+        {
+            return View();
+        }
+        [HttpPost]
+        public ActionResult addWatchesValidate()
+        {
+            watch w = new watch();
+            w.Item_Num = Request["Item_Num"];
+            w.description = Request["description"];
+            w.price = Request["price"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            w.image = "/Images/" + fileName;
+
+            obj3.Add(w);
+            return RedirectToAction("Index", "admin");
+        }
+        public ActionResult DeleteWatch()
+        {
+
+            List<watch> result = obj3.showList();
+            return View(result);
+        }
+        public ActionResult deleteWatches(int id)
+        {
+            obj3.delete(id);
+            return RedirectToAction("DeleteWatch", "Admin");
+        }
+        public ActionResult updateWatch(int id)
+        {
+            watch w = obj3.findId(id);
+            return View(w);
+        }
+        [HttpPost]
+        public ActionResult updateConfirmWatch(int id)
+        {
+
+            watch w = new watch();
+            string Item = Request["t1"];
+            string descriptiom = Request["t3"];
+            string price = Request["t4"];
+            HttpPostedFileBase pic = Request.Files["file"];
+            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            w.image = "/Images/" + fileName;
+
+            w.Item_Num = Item;
+            w.description = descriptiom;
+            w.price = price;
+            obj3.update(w, id);
+            return RedirectToAction("DeleteWatch", "Admin");
+        }
+
+
+        //Logout
+
+        public ActionResult logout()
+        {
+            
+            return RedirectToAction("Index","Home");
+        }
+
+
+    }
+}
