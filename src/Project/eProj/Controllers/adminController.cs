@@ -171,7 +171,7 @@ namespace MyProj.Controllers
         {
             jewel j = new jewel();
             j.Item_Num = Request["Item_Num"];
-            j.descriptiom = Request["description"];
+            j.description = Request["description"];
             j.price = Request["price"];
             HttpPostedFileBase pic = Request.Files["file"];
             string fileName = System.IO.Path.GetFileName(pic.FileName);
@@ -212,7 +212,7 @@ namespace MyProj.Controllers
             pic.SaveAs(path);
             j.image = "/Images/" + fileName;
             j.Item_Num = Item;
-            j.descriptiom = descriptiom;
+            j.description = descriptiom;
             j.price = price;
             obj2.update(j, id);
             return RedirectToAction("DeleteJewel", "Admin");
