@@ -8,6 +8,7 @@ FCGI_PORT=$((PORT + 1000))
 APP_DIR=${APP_DIR:-$PWD/src/Project/eProj}
 dotnet build src/Project/eProj/eProj.csproj -nologo -v q
 mkdir -p "$APP_DIR/Images"
+[ -f "$APP_DIR/App_Data/Database1.db" ] || sqlite3 "$APP_DIR/App_Data/Database1.db" < "$APP_DIR/App_Data/Database1.sql"
 RUN_DIR=$(mktemp -d)
 mkdir "$RUN_DIR/tmp"
 sed -e "s|@PORT@|$PORT|; s|@FCGI_PORT@|$FCGI_PORT|; s|@APP_DIR@|$APP_DIR|" nginx.conf > "$RUN_DIR/nginx.conf"
