@@ -14,7 +14,7 @@ mkdir "$RUN_DIR/tmp"
 sed -e "s|@PORT@|$PORT|; s|@FCGI_PORT@|$FCGI_PORT|; s|@APP_DIR@|$APP_DIR|" nginx.conf > "$RUN_DIR/nginx.conf"
 trap exit INT TERM
 trap 'kill $(jobs -p) 2>/dev/null; rm -rf "$RUN_DIR"' EXIT
-MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$APP_DIR" /socket=tcp:127.0.0.1:$FCGI_PORT &
+fastcgi-mono-server4 /applications=/:"$APP_DIR" /socket=tcp:127.0.0.1:$FCGI_PORT &
 nginx -p "$RUN_DIR" -c "$RUN_DIR/nginx.conf" -g 'daemon off;' &
 echo "eProj: http://127.0.0.1:$PORT/"
 wait
