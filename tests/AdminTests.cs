@@ -10,9 +10,9 @@ namespace eProj.Tests
     public class AdminTests
     {
         // Adds an item of a kind with a picture and answers its id, read from its row's delete link.
-        public static async Task<int> Add(Site admin, string addPage, string listPage, string delete, string item)
+        public static async Task<int> Add(Site admin, string addPage, string listPage, string delete, string item, string price = "10")
         {
-            Assert.Equal("/admin", (await admin.Submit("admin/" + addPage, ("Item_Num", item), ("description", "new " + item), ("price", "10"), ("file", item + ".png"))).Path);
+            Assert.Equal("/admin", (await admin.Submit("admin/" + addPage, ("Item_Num", item), ("description", "new " + item), ("price", price), ("file", item + ".png"))).Path);
             string list = (await admin.Get("admin/" + listPage)).Text;
             Assert.Contains("<img src=\"/Images/" + item + ".png\"", list);
             return int.Parse(Regex.Match(list, item + ".*?/admin/" + delete + "/(\\d+)\"", RegexOptions.Singleline).Groups[1].Value);

@@ -77,7 +77,7 @@ namespace MyProj.Controllers
         public ActionResult AddWatchToCart(int id)
         {
             string username = Session["name"].ToString();
-            j.addJewelToCart(username, id);
+            w.addWatchToCart(username, id);
             return RedirectToAction("ViewCart", "customer");
 
         }
