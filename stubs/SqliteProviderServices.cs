@@ -19,17 +19,6 @@ namespace Stubs
     {
         public static readonly SqliteProviderServices Instance = new SqliteProviderServices();
 
-        private static readonly Dictionary<DbExpressionKind, string> Operators = new Dictionary<DbExpressionKind, string>
-        {
-            { DbExpressionKind.Equals, "=" }, { DbExpressionKind.NotEquals, "<>" },
-            { DbExpressionKind.GreaterThan, ">" }, { DbExpressionKind.GreaterThanOrEquals, ">=" },
-            { DbExpressionKind.LessThan, "<" }, { DbExpressionKind.LessThanOrEquals, "<=" },
-            { DbExpressionKind.And, "AND" }, { DbExpressionKind.Or, "OR" }
-        };
-
-        // The variable that names the table of an insert, update or delete: its columns go unqualified.
-        private string target;
-
         protected override string GetDbProviderManifestToken(DbConnection connection)
         {
             return "2008";
@@ -43,7 +32,7 @@ namespace Stubs
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
         {
             DbCommand command = DbProviderFactories.GetFactory("Mono.Data.Sqlite").CreateCommand();
-            command.CommandText = new SqliteProviderServices().Statement(commandTree);
+            command.CommandText = new SqlWriter().Statement(commandTree);
             foreach (var parameter in commandTree.Parameters)
             {
                 DbParameter p = command.CreateParameter();
@@ -53,8 +42,23 @@ namespace Stubs
             }
             return CreateCommandDefinition(command);
         }
+    }
 
-        private string Statement(DbCommandTree tree)
+    // Writes the SQL of one command tree.
+    internal class SqlWriter
+    {
+        private static readonly Dictionary<DbExpressionKind, string> Operators = new Dictionary<DbExpressionKind, string>
+        {
+            { DbExpressionKind.Equals, "=" }, { DbExpressionKind.NotEquals, "<>" },
+            { DbExpressionKind.GreaterThan, ">" }, { DbExpressionKind.GreaterThanOrEquals, ">=" },
+            { DbExpressionKind.LessThan, "<" }, { DbExpressionKind.LessThanOrEquals, "<=" },
+            { DbExpressionKind.And, "AND" }, { DbExpressionKind.Or, "OR" }
+        };
+
+        // The variable that names the table of an insert, update or delete: its columns go unqualified.
+        private string target;
+
+        public string Statement(DbCommandTree tree)
         {
             var query = tree as DbQueryCommandTree;
             if (query != null)
