@@ -18,6 +18,7 @@ namespace eProj.Tests
             Assert.Contains("View cart", (await customer.LogIn(name, "pw")).Text);
 
             var items = new string[4];
+            string addBag = null;
             int i = 0;
             foreach (var (addPage, listPage, delete, customerList, price) in new[]
             {
@@ -32,7 +33,10 @@ namespace eProj.Tests
                 string list = (await customer.Get("customer/" + customerList)).Text;
                 string addToCart = Regex.Match(list, item + ".*?href=\"([^\"]*)\">Add to cart", RegexOptions.Singleline).Groups[1].Value;
                 Assert.Equal("/customer/ViewCart", (await customer.Get(addToCart)).Path);
+                addBag = addBag ?? addToCart;
             }
+            Assert.Equal("/Home/Login", (await new Site().Get(addBag)).Path);
+            Assert.Equal("/Home/Login", (await new Site().Get("customer/CheckOut")).Path);
 
             string cart = (await customer.Get("customer/ViewCart")).Text;
             foreach (string item in items)
@@ -41,6 +45,7 @@ namespace eProj.Tests
             Assert.Contains("Total: 15", checkOut);
 
             Assert.Equal("/", (await customer.Get("customer/logout")).Path);
+            Assert.Equal("/Home/Login", (await customer.Get(addBag)).Path);
             await customer.LogIn(name, "pw");
             cart = (await customer.Get("customer/ViewCart")).Text;
             foreach (string item in items)

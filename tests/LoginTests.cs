@@ -24,6 +24,7 @@ namespace eProj.Tests
             var site = new Site();
             string name = "c" + Guid.NewGuid().ToString("N");
             await site.SignUp(name, "pw");
+            Assert.Equal("/Home/Signup", (await site.SignUp(name, "wrong")).Path);
             var refused = await site.LogIn(name, "wrong");
             Assert.Equal("/Home/signup", refused.Path);
             Assert.Contains("User Not found", refused.Text);

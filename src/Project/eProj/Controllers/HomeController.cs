@@ -45,6 +45,7 @@ namespace MyProj.Controllers
                 int  check = obj.authenticate(u.user, u.password_);
                 if(check == 1)
                 {
+                    Session["name"] = u.user;
                     return RedirectToAction("Index", "Admin");
                 }
                 if (check == 2)
@@ -74,7 +75,7 @@ namespace MyProj.Controllers
         [HttpPost]
         public ActionResult VSignup(login u)
         {
-            if (ModelState.IsValid)
+            if (ModelState.IsValid && obj.check(u.user) == 0)
             {
 
               
@@ -88,6 +89,7 @@ namespace MyProj.Controllers
         
         public ActionResult logout()
         {
+            Session.Abandon();
             return RedirectToAction("Index", "Home");
         }
         public JsonResult CheckUserName(string UserName)

@@ -22,6 +22,28 @@ namespace MyProj.Controllers
             obj2 = j;
             obj3 = w;
         }
+        //Only the admin, logged in, reaches these pages
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if ((string)Session["name"] != "admin")
+                filterContext.Result = RedirectToAction("Login", "Home");
+        }
+        //Pictures are saved under a new name, and only with a picture's extension
+        string pictureExtension(string fileName)
+        {
+            string extension = System.IO.Path.GetExtension(fileName).ToLower();
+            if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(extension))
+                throw new HttpException(400, "The picture must be a .jpg, .jpeg, .png, .gif, .bmp or .webp file");
+            return extension;
+        }
+        //Prices are whole numbers: the checkout adds them up with int.Parse
+        string wholePrice(string price)
+        {
+            int number;
+            if (!int.TryParse(price, out number))
+                throw new HttpException(400, "The price must be a whole number");
+            return price;
+        }
 
 
         // GET: admin
@@ -50,9 +72,9 @@ namespace MyProj.Controllers
             bag b = new bag();
             string Item = Request["Item_Num"];
             string descriptiom = Request["description"];
-            string price = Request["price"];
+            string price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
             String path = Server.MapPath("/Images/" + fileName);
             pic.SaveAs(path);
             b.image = "/Images/" + fileName;
@@ -90,12 +112,16 @@ namespace MyProj.Controllers
             bag b = new bag();
             string Item = Request["t1"];
             string descriptiom = Request["t3"];
-            string price = Request["t4"];
+            string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
-            String path = Server.MapPath("/Images/" + fileName);
-            pic.SaveAs(path);
-            b.image = "/Images/" + fileName;
+            b.image = obj.findId(id).image;
+            if (pic != null && pic.ContentLength > 0)
+            {
+                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
+                String path = Server.MapPath("/Images/" + fileName);
+                pic.SaveAs(path);
+                b.image = "/Images/" + fileName;
+            }
             b.Item_Num = Item;
             b.description = descriptiom;
             b.price = price;
@@ -116,9 +142,9 @@ namespace MyProj.Controllers
             shoe b = new shoe();
             b.Item_Num = Request["Item_Num"];
             b.description = Request["description"];
-            b.price = Request["price"];
+            b.price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
             String path = Server.MapPath("/Images/" + fileName);
             pic.SaveAs(path);
             b.image = "/Images/" + fileName;
@@ -148,12 +174,16 @@ namespace MyProj.Controllers
             shoe s = new shoe();
             string Item = Request["t1"];
             string descriptiom = Request["t3"];
-            string price = Request["t4"];
+            string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
-            String path = Server.MapPath("/Images/" + fileName);
-            pic.SaveAs(path);
-            s.image = "/Images/" + fileName;
+            s.image = obj1.findId(id).image;
+            if (pic != null && pic.ContentLength > 0)
+            {
+                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
+                String path = Server.MapPath("/Images/" + fileName);
+                pic.SaveAs(path);
+                s.image = "/Images/" + fileName;
+            }
             s.Item_Num = Item;
             s.description = descriptiom;
             s.price = price;
@@ -172,9 +202,9 @@ namespace MyProj.Controllers
             jewel j = new jewel();
             j.Item_Num = Request["Item_Num"];
             j.description = Request["description"];
-            j.price = Request["price"];
+            j.price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
             String path = Server.MapPath("/Images/" + fileName);
             pic.SaveAs(path);
             j.image = "/Images/" + fileName;
@@ -205,12 +235,16 @@ namespace MyProj.Controllers
             jewel j = new jewel();
             string Item = Request["t1"];
             string descriptiom = Request["t3"];
-            string price = Request["t4"];
+            string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
-            String path = Server.MapPath("/Images/" + fileName);
-            pic.SaveAs(path);
-            j.image = "/Images/" + fileName;
+            j.image = obj2.findId(id).image;
+            if (pic != null && pic.ContentLength > 0)
+            {
+                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
+                String path = Server.MapPath("/Images/" + fileName);
+                pic.SaveAs(path);
+                j.image = "/Images/" + fileName;
+            }
             j.Item_Num = Item;
             j.description = descriptiom;
             j.price = price;
@@ -229,9 +263,9 @@ namespace MyProj.Controllers
             watch w = new watch();
             w.Item_Num = Request["Item_Num"];
             w.description = Request["description"];
-            w.price = Request["price"];
+            w.price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
+            string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
             String path = Server.MapPath("/Images/" + fileName);
             pic.SaveAs(path);
             w.image = "/Images/" + fileName;
@@ -262,12 +296,16 @@ namespace MyProj.Controllers
             watch w = new watch();
             string Item = Request["t1"];
             string descriptiom = Request["t3"];
-            string price = Request["t4"];
+            string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            string fileName = System.IO.Path.GetFileName(pic.FileName);
-            String path = Server.MapPath("/Images/" + fileName);
-            pic.SaveAs(path);
-            w.image = "/Images/" + fileName;
+            w.image = obj3.findId(id).image;
+            if (pic != null && pic.ContentLength > 0)
+            {
+                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
+                String path = Server.MapPath("/Images/" + fileName);
+                pic.SaveAs(path);
+                w.image = "/Images/" + fileName;
+            }
 
             w.Item_Num = Item;
             w.description = descriptiom;
@@ -281,7 +319,7 @@ namespace MyProj.Controllers
 
         public ActionResult logout()
         {
-            
+            Session.Abandon();
             return RedirectToAction("Index","Home");
         }
 

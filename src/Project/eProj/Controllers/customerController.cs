@@ -54,6 +54,8 @@ namespace MyProj.Controllers
         }
         public ActionResult AddBagToCart(int id)
         {
+            if (Session["name"] == null)
+                return RedirectToAction("Login", "Home");
             string username = Session["name"].ToString();
             b.addBagToCart(username, id);
             return RedirectToAction("ViewCart", "customer");
@@ -62,6 +64,8 @@ namespace MyProj.Controllers
         public ActionResult AddShoeToCart(int id)
         {
 
+            if (Session["name"] == null)
+                return RedirectToAction("Login", "Home");
             string username = Session["name"].ToString();
             s.addShoeToCart(username, id);
             return RedirectToAction("ViewCart", "customer");
@@ -69,6 +73,8 @@ namespace MyProj.Controllers
         }
         public ActionResult AddJewelToCart(int id)
         {
+            if (Session["name"] == null)
+                return RedirectToAction("Login", "Home");
             string username = Session["name"].ToString();
             j.addJewelToCart(username, id);
             return RedirectToAction("ViewCart", "customer");
@@ -76,6 +82,8 @@ namespace MyProj.Controllers
         }
         public ActionResult AddWatchToCart(int id)
         {
+            if (Session["name"] == null)
+                return RedirectToAction("Login", "Home");
             string username = Session["name"].ToString();
             w.addWatchToCart(username, id);
             return RedirectToAction("ViewCart", "customer");
@@ -92,6 +100,8 @@ namespace MyProj.Controllers
             }
             ViewBag.x = TotalBill;
             report rpt = new report();
+            if (Session["name"] == null)
+                return RedirectToAction("Login", "Home");
             string username = Session["name"].ToString();
             rpt.name = username;
             rpt.bill = TotalBill;
@@ -103,6 +113,7 @@ namespace MyProj.Controllers
         public ActionResult logout()
         {
             r.removeShoppingList();
+            Session.Abandon();
             return RedirectToAction("Index", "Home");
 
         }
