@@ -91,6 +91,8 @@ namespace MyProj.Controllers
         }
         public ActionResult CheckOut()
         {
+            if (Session["name"] == null)
+                return RedirectToAction("Login", "Home");
 
             int? TotalBill = 0; 
             List<shoppingCart> result = r.getShoppingList();
@@ -100,8 +102,6 @@ namespace MyProj.Controllers
             }
             ViewBag.x = TotalBill;
             report rpt = new report();
-            if (Session["name"] == null)
-                return RedirectToAction("Login", "Home");
             string username = Session["name"].ToString();
             rpt.name = username;
             rpt.bill = TotalBill;
