@@ -8,11 +8,11 @@ namespace MyProj.Controllers
 {
     public class HomeController : Controller
     {
-        IUserRepository obj;
+        IUserRepository users;
         public Database1Entities5 db = new Database1Entities5();
         public HomeController(IUserRepository u)
         {
-            obj = u;
+            users = u;
         }
 
         // GET: Home
@@ -42,7 +42,7 @@ namespace MyProj.Controllers
         {
             if (ModelState.IsValid)
             {
-                int  check = obj.authenticate(u.user, u.password_);
+                int  check = users.authenticate(u.user, u.password_);
                 if(check == 1)
                 {
                     Session["name"] = u.user;
@@ -75,11 +75,11 @@ namespace MyProj.Controllers
         [HttpPost]
         public ActionResult VSignup(login u)
         {
-            if (ModelState.IsValid && obj.check(u.user) == 0)
+            if (ModelState.IsValid && users.check(u.user) == 0)
             {
 
               
-                obj.save(u);
+                users.save(u);
                 return RedirectToAction("Login","Home");
             }
             
@@ -96,7 +96,7 @@ namespace MyProj.Controllers
         {
             Thread.Sleep(500);
             string s = UserName;
-            int check = obj.check(s);
+            int check = users.check(s);
 
             if (check == 1)
             {

@@ -11,16 +11,16 @@ namespace MyProj.Controllers
 {
     public class adminController : Controller
     {
-        IBagsRepository obj;
-        IShoesRepository obj1;
-        IJewelRepository obj2;
-        IWatchRepository obj3;
+        IBagsRepository bags;
+        IShoesRepository shoes;
+        IJewelRepository jewels;
+        IWatchRepository watches;
         public adminController(IBagsRepository b,IShoesRepository s,IJewelRepository j,IWatchRepository w)
         {
-            obj = b;
-            obj1 = s;
-            obj2 = j;
-            obj3 = w;
+            bags = b;
+            shoes = s;
+            jewels = j;
+            watches = w;
         }
         //Only the admin, logged in, reaches these pages
         protected override void OnActionExecuting(ActionExecutingContext filterContext)
@@ -81,29 +81,29 @@ namespace MyProj.Controllers
             b.Item_Num = Item;
             b.description = descriptiom;
             b.price = price;
-            obj.Add(b);
+            bags.Add(b);
             return RedirectToAction("Index","admin");
         }
         public ActionResult DeleteBags()
         {
  
-            List<bag> result = obj.showList();
+            List<bag> result = bags.showList();
             return View(result);
         }
         public JsonResult searchBags(string from,string to)
         {
             
-            List<bag> result = obj.showListPartial(from,to);
+            List<bag> result = bags.showListPartial(from,to);
             return Json(result, JsonRequestBehavior.AllowGet);
         }
         public ActionResult deleteBag(int id)
         {
-            obj.delete(id);
+            bags.delete(id);
             return RedirectToAction("DeleteBags","Admin");
         }
         public ActionResult updateBag(int id)
         {
-            bag b = obj.findId(id);
+            bag b = bags.findId(id);
             return View(b);
         }
         [HttpPost]
@@ -114,7 +114,7 @@ namespace MyProj.Controllers
             string descriptiom = Request["t3"];
             string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            b.image = obj.findId(id).image;
+            b.image = bags.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
             {
                 string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
@@ -125,7 +125,7 @@ namespace MyProj.Controllers
             b.Item_Num = Item;
             b.description = descriptiom;
             b.price = price;
-            obj.update(b, id);
+            bags.update(b, id);
             return RedirectToAction("DeleteBags", "Admin");
         }
         //Shoes
@@ -149,23 +149,23 @@ namespace MyProj.Controllers
             pic.SaveAs(path);
             b.image = "/Images/" + fileName;
 
-            obj1.Add(b);
+            shoes.Add(b);
             return RedirectToAction("Index", "admin");
         }
         public ActionResult DeleteShoes()
         {
 
-            List<shoe> result = obj1.showList();
+            List<shoe> result = shoes.showList();
             return View(result);
         }
         public ActionResult deleteShoe(int id)
         {
-            obj1.delete(id);
+            shoes.delete(id);
            return RedirectToAction("DeleteShoes", "Admin");
         }
         public ActionResult updateShoe(int id)
         {
-            shoe s = obj1.findId(id);
+            shoe s = shoes.findId(id);
             return View(s);
         }
         [HttpPost]
@@ -176,7 +176,7 @@ namespace MyProj.Controllers
             string descriptiom = Request["t3"];
             string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            s.image = obj1.findId(id).image;
+            s.image = shoes.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
             {
                 string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
@@ -187,7 +187,7 @@ namespace MyProj.Controllers
             s.Item_Num = Item;
             s.description = descriptiom;
             s.price = price;
-            obj1.update(s, id);
+            shoes.update(s, id);
             return RedirectToAction("DeleteShoes", "Admin");
         }
 
@@ -209,23 +209,23 @@ namespace MyProj.Controllers
             pic.SaveAs(path);
             j.image = "/Images/" + fileName;
 
-            obj2.Add(j);
+            jewels.Add(j);
             return RedirectToAction("Index", "admin");
         }
         public ActionResult DeleteJewel()
         {
 
-            List<jewel> result = obj2.showList();
+            List<jewel> result = jewels.showList();
             return View(result);
         }
         public ActionResult deleteJewels(int id)
         {
-            obj2.delete(id);
+            jewels.delete(id);
             return RedirectToAction("DeleteJewel","Admin");
         }
         public ActionResult updateJewel(int id)
         {
-            jewel j = obj2.findId(id);
+            jewel j = jewels.findId(id);
             return View(j);
         }
         [HttpPost]
@@ -237,7 +237,7 @@ namespace MyProj.Controllers
             string descriptiom = Request["t3"];
             string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            j.image = obj2.findId(id).image;
+            j.image = jewels.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
             {
                 string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
@@ -248,7 +248,7 @@ namespace MyProj.Controllers
             j.Item_Num = Item;
             j.description = descriptiom;
             j.price = price;
-            obj2.update(j, id);
+            jewels.update(j, id);
             return RedirectToAction("DeleteJewel", "Admin");
         }
 
@@ -270,23 +270,23 @@ namespace MyProj.Controllers
             pic.SaveAs(path);
             w.image = "/Images/" + fileName;
 
-            obj3.Add(w);
+            watches.Add(w);
             return RedirectToAction("Index", "admin");
         }
         public ActionResult DeleteWatch()
         {
 
-            List<watch> result = obj3.showList();
+            List<watch> result = watches.showList();
             return View(result);
         }
         public ActionResult deleteWatches(int id)
         {
-            obj3.delete(id);
+            watches.delete(id);
             return RedirectToAction("DeleteWatch", "Admin");
         }
         public ActionResult updateWatch(int id)
         {
-            watch w = obj3.findId(id);
+            watch w = watches.findId(id);
             return View(w);
         }
         [HttpPost]
@@ -298,7 +298,7 @@ namespace MyProj.Controllers
             string descriptiom = Request["t3"];
             string price = wholePrice(Request["t4"]);
             HttpPostedFileBase pic = Request.Files["file"];
-            w.image = obj3.findId(id).image;
+            w.image = watches.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
             {
                 string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
@@ -310,7 +310,7 @@ namespace MyProj.Controllers
             w.Item_Num = Item;
             w.description = descriptiom;
             w.price = price;
-            obj3.update(w, id);
+            watches.update(w, id);
             return RedirectToAction("DeleteWatch", "Admin");
         }
 
