@@ -44,13 +44,13 @@ namespace eProj.Tests
                 string form = (await admin.Get("admin/" + update + "/" + id)).Text;
                 Assert.Contains("action=\"/admin/" + confirm + "/" + id + "\"", form);
                 Assert.Contains("value=\"" + item + "\"", form);
-                var updated = await admin.Submit("admin/" + update + "/" + id, ("t1", "u" + item), ("t3", "changed"), ("t4", "20"), ("file", "u" + item + ".png"));
+                var updated = await admin.Submit("admin/" + update + "/" + id, ("Item_Num", "u" + item), ("description", "changed"), ("price", "20"), ("file", "u" + item + ".png"));
                 Assert.Equal("/Admin/" + listPage, updated.Path);
                 Assert.Matches("u" + item + ".*?changed.*?20.*?/" + delete + "/" + id + "\"", updated.Text.Replace("\n", ""));
                 Assert.DoesNotContain("new " + item, updated.Text);
                 string picture = Picture(updated.Text, "u" + item);
                 Assert.Equal("u" + item + ".png", (await admin.Get(picture)).Text);
-                updated = await admin.Submit("admin/" + update + "/" + id, ("t1", "u" + item), ("t3", "changed"), ("t4", "20"));
+                updated = await admin.Submit("admin/" + update + "/" + id, ("Item_Num", "u" + item), ("description", "changed"), ("price", "20"));
                 Assert.Equal(picture, Picture(updated.Text, "u" + item));
 
                 var deleted = await admin.Get("admin/" + delete + "/" + id);

@@ -71,7 +71,7 @@ namespace MyProj.Controllers
            
             bag b = new bag();
             string Item = Request["Item_Num"];
-            string descriptiom = Request["description"];
+            string description = Request["description"];
             string price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
             string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
@@ -79,7 +79,7 @@ namespace MyProj.Controllers
             pic.SaveAs(path);
             b.image = "/Images/" + fileName;
             b.Item_Num = Item;
-            b.description = descriptiom;
+            b.description = description;
             b.price = price;
             bags.Add(b);
             return RedirectToAction("Index","admin");
@@ -110,9 +110,9 @@ namespace MyProj.Controllers
         public ActionResult updateConfirmBag(int id)
         {
             bag b = new bag();
-            string Item = Request["t1"];
-            string descriptiom = Request["t3"];
-            string price = wholePrice(Request["t4"]);
+            string Item = Request["Item_Num"];
+            string description = Request["description"];
+            string price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
             b.image = bags.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
@@ -123,7 +123,7 @@ namespace MyProj.Controllers
                 b.image = "/Images/" + fileName;
             }
             b.Item_Num = Item;
-            b.description = descriptiom;
+            b.description = description;
             b.price = price;
             bags.update(b, id);
             return RedirectToAction("DeleteBags", "Admin");
@@ -172,9 +172,9 @@ namespace MyProj.Controllers
         public ActionResult updateConfirmShoe(int id)
         {
             shoe s = new shoe();
-            string Item = Request["t1"];
-            string descriptiom = Request["t3"];
-            string price = wholePrice(Request["t4"]);
+            string Item = Request["Item_Num"];
+            string description = Request["description"];
+            string price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
             s.image = shoes.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
@@ -185,7 +185,7 @@ namespace MyProj.Controllers
                 s.image = "/Images/" + fileName;
             }
             s.Item_Num = Item;
-            s.description = descriptiom;
+            s.description = description;
             s.price = price;
             shoes.update(s, id);
             return RedirectToAction("DeleteShoes", "Admin");
@@ -233,9 +233,9 @@ namespace MyProj.Controllers
         {
             
             jewel j = new jewel();
-            string Item = Request["t1"];
-            string descriptiom = Request["t3"];
-            string price = wholePrice(Request["t4"]);
+            string Item = Request["Item_Num"];
+            string description = Request["description"];
+            string price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
             j.image = jewels.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
@@ -246,7 +246,7 @@ namespace MyProj.Controllers
                 j.image = "/Images/" + fileName;
             }
             j.Item_Num = Item;
-            j.description = descriptiom;
+            j.description = description;
             j.price = price;
             jewels.update(j, id);
             return RedirectToAction("DeleteJewel", "Admin");
@@ -294,9 +294,9 @@ namespace MyProj.Controllers
         {
 
             watch w = new watch();
-            string Item = Request["t1"];
-            string descriptiom = Request["t3"];
-            string price = wholePrice(Request["t4"]);
+            string Item = Request["Item_Num"];
+            string description = Request["description"];
+            string price = wholePrice(Request["price"]);
             HttpPostedFileBase pic = Request.Files["file"];
             w.image = watches.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
@@ -308,7 +308,7 @@ namespace MyProj.Controllers
             }
 
             w.Item_Num = Item;
-            w.description = descriptiom;
+            w.description = description;
             w.price = price;
             watches.update(w, id);
             return RedirectToAction("DeleteWatch", "Admin");
