@@ -95,8 +95,7 @@ namespace MyProj.Controllers
         public JsonResult CheckUserName(string UserName)
         {
             Thread.Sleep(500);
-            string s = UserName;
-            int check = users.check(s);
+            int check = users.check(UserName);
 
             if (check == 1)
             {

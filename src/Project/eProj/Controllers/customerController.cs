@@ -100,7 +100,7 @@ namespace MyProj.Controllers
             {
                 TotalBill = TotalBill + int.Parse(result[i].price); 
             }
-            ViewBag.x = TotalBill;
+            ViewBag.TotalBill = TotalBill;
             report rpt = new report();
             string username = Session["name"].ToString();
             rpt.name = username;
