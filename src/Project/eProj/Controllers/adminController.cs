@@ -36,6 +36,14 @@ namespace MyProj.Controllers
                 throw new HttpException(400, "The picture must be a .jpg, .jpeg, .png, .gif, .bmp or .webp file");
             return extension;
         }
+        //Saves a new picture under a new name and answers its path
+        string savePicture(HttpPostedFileBase pic)
+        {
+            string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
+            String path = Server.MapPath("/Images/" + fileName);
+            pic.SaveAs(path);
+            return "/Images/" + fileName;
+        }
         //Prices are whole numbers: the checkout adds them up with int.Parse
         string wholePrice(string price)
         {
@@ -116,12 +124,7 @@ namespace MyProj.Controllers
             HttpPostedFileBase pic = Request.Files["file"];
             b.image = bags.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
-            {
-                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
-                String path = Server.MapPath("/Images/" + fileName);
-                pic.SaveAs(path);
-                b.image = "/Images/" + fileName;
-            }
+                b.image = savePicture(pic);
             b.Item_Num = Item;
             b.description = description;
             b.price = price;
@@ -178,12 +181,7 @@ namespace MyProj.Controllers
             HttpPostedFileBase pic = Request.Files["file"];
             s.image = shoes.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
-            {
-                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
-                String path = Server.MapPath("/Images/" + fileName);
-                pic.SaveAs(path);
-                s.image = "/Images/" + fileName;
-            }
+                s.image = savePicture(pic);
             s.Item_Num = Item;
             s.description = description;
             s.price = price;
@@ -239,12 +237,7 @@ namespace MyProj.Controllers
             HttpPostedFileBase pic = Request.Files["file"];
             j.image = jewels.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
-            {
-                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
-                String path = Server.MapPath("/Images/" + fileName);
-                pic.SaveAs(path);
-                j.image = "/Images/" + fileName;
-            }
+                j.image = savePicture(pic);
             j.Item_Num = Item;
             j.description = description;
             j.price = price;
@@ -300,12 +293,7 @@ namespace MyProj.Controllers
             HttpPostedFileBase pic = Request.Files["file"];
             w.image = watches.findId(id).image;
             if (pic != null && pic.ContentLength > 0)
-            {
-                string fileName = Guid.NewGuid() + pictureExtension(pic.FileName);
-                String path = Server.MapPath("/Images/" + fileName);
-                pic.SaveAs(path);
-                w.image = "/Images/" + fileName;
-            }
+                w.image = savePicture(pic);
 
             w.Item_Num = Item;
             w.description = description;
